@@ -7,9 +7,8 @@ using UnityEngine.SceneManagement;
 var level = new Level();
 var body = level.player.GetComponent<Rigidbody2D>();
 var animator = level.player.GetComponent<Animator>();
-bool Shown(GameObject[] targets) => targets.All(t => t.activeSelf);
 void Show(string what) => Console.WriteLine($"{what}: look {animator.runtimeAnimatorController?.name}, " +
-    $"targets shown: plate {Shown(level.plateTargets)}, key {Shown(level.keyTargets)}, mask {Shown(level.maskTargets)}");
+    $"targets shown: plate {Level.Shown(level.plateTargets)}, key {Level.Shown(level.keyTargets)}, mask {Level.Shown(level.maskTargets)}");
 
 InputSystem.Set("<Gamepad>/leftStick", new Vector2(0.6f, 0.8f));
 for (var i = 0; i < 10; i++) level.Frame();
@@ -115,6 +114,8 @@ public class Level
         a.SendMessage(message, b.GetComponent<Collider2D>());
         b.SendMessage(message, a.GetComponent<Collider2D>());
     }
+
+    public static bool Shown(GameObject[] targets) => targets.All(t => t.activeSelf);
 
     // Sets a field, private [SerializeField] ones included, as the scene file does.
     public static void Set(object component, string field, object value) =>

@@ -10,7 +10,6 @@ public class JobTests
     readonly Level level = new();
     string Sounds => string.Join(" ", level.effects.oneShots.Select(clip => clip.name));
     string Look => level.player.GetComponent<Animator>().runtimeAnimatorController.name;
-    static bool Shown(GameObject[] targets) => targets.All(t => t.activeSelf);
     void Enter(GameObject other) => Level.Contact(level.player, other);
     void Exit(GameObject other) => Level.Contact(level.player, other, "OnTriggerExit2D");
 
@@ -57,7 +56,7 @@ public class JobTests
         Level.Contact(level.box, level.plate);
         Assert.False(level.plateTargets.Any(t => t.activeSelf));
         Level.Contact(level.box, level.plate, "OnTriggerExit2D");
-        Assert.True(Shown(level.plateTargets));
+        Assert.True(Level.Shown(level.plateTargets));
         Assert.Equal("pressurePlate pressurePlate", Sounds);
     }
 
@@ -75,7 +74,7 @@ public class JobTests
     {
         Enter(level.plate);
         Level.Contact(level.box, level.key);
-        Assert.True(Shown(level.plateTargets) && Shown(level.keyTargets));
+        Assert.True(Level.Shown(level.plateTargets) && Level.Shown(level.keyTargets));
         Assert.Empty(Sounds);
     }
 
@@ -85,7 +84,7 @@ public class JobTests
         Enter(level.mask);
         Assert.False(level.maskTargets.Any(t => t.activeSelf));
         Exit(level.laser);
-        Assert.True(Shown(level.maskTargets));
+        Assert.True(Level.Shown(level.maskTargets));
         Assert.Equal("maskPickUp maskBreaking", Sounds);
     }
 
