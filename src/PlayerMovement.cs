@@ -55,7 +55,7 @@ public class PlayerMovement : MonoBehaviour
     void Walking()
     {
         m_animator.SetFloat("Speed", m_moveAmt.y);
-        m_animator.SetBool("isWalking", true);
+        m_animator.SetBool("isWalking", m_moveAmt.x != 0 || m_moveAmt.y != 0);
         //Updating m_rigidbody to move player in the direction of movement, multiplied by Time.fixedDeltaTime. This is code used to make the player move.
         var diff = m_moveAmt * WalkSpeed * Time.fixedDeltaTime;
         // MovePosition moves the body on the physics update rather than setting the transform.

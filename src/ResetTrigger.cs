@@ -10,6 +10,7 @@ public class ResetTrigger : MonoBehaviour
     //Restarts the level
     private InputAction m_resetAction;
     private Scene startScene;
+    private InputAction xboxA, pressSpace;
 
     private void OnEnable()
     {
@@ -21,15 +22,21 @@ public class ResetTrigger : MonoBehaviour
         m_resetAction = InputSystem.actions.FindAction("Interact");
 
         //Controller friendly
-        var xboxA = new InputAction(type: InputActionType.Button, binding: "<Gamepad>/buttonNorth");
+        xboxA = new InputAction(type: InputActionType.Button, binding: "<Gamepad>/buttonNorth");
         // The north face button and space both restart through the same method.
         xboxA.performed += ctx => RestartCurrentScene();
         xboxA.Enable();
 
         //Keyboard
-        var pressSpace = new InputAction(type: InputActionType.Button, binding: "<Keyboard>/space");
+        pressSpace = new InputAction(type: InputActionType.Button, binding: "<Keyboard>/space");
         pressSpace.performed += ctx => RestartCurrentScene();
         pressSpace.Enable();
+    }
+
+    private void OnDestroy()
+    {
+        xboxA.Disable();
+        pressSpace.Disable();
     }
 
     public void RestartCurrentScene()

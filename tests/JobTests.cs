@@ -43,10 +43,11 @@ public class JobTests
     {
         foreach (var control in new[] { "<Keyboard>/space", "<Gamepad>/buttonNorth" })
         {
+            new Level();
             var output = new StringWriter();
             Console.SetOut(output);
             InputSystem.Set(control, 1f);
-            Assert.Contains("Loaded scene 1: Level1", output.ToString());
+            Assert.Equal("Loaded scene 1: Level1", output.ToString().Trim());
         }
     }
 

@@ -12,7 +12,7 @@ public class Object
 
 public class GameObject : Object
 {
-    static readonly List<GameObject> all = new();
+    internal static readonly List<GameObject> all = new();
     readonly List<Component> components = new();
     public string tag = "Untagged";
     public bool activeSelf { get; private set; } = true;
@@ -81,7 +81,7 @@ public struct Vector2
     public override string ToString() => $"({x:F2}, {y:F2})";
 }
 
-public struct Vector3 { public float x, y, z; }
+public struct Vector3 { }
 
 public static class Time { public static float fixedDeltaTime = 0.02f; }
 

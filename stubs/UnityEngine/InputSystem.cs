@@ -21,10 +21,9 @@ public class InputAction
         (this.name, this.type, this.binding) = (name, type, binding);
     }
 
-    public bool enabled => InputSystem.enabledActions.Contains(this);
     public void Enable() => InputSystem.enabledActions.Add(this);
     public void Disable() => InputSystem.enabledActions.Remove(this);
-    public T ReadValue<T>() where T : struct => enabled && value is T t ? t : default;
+    public T ReadValue<T>() where T : struct => InputSystem.enabledActions.Contains(this) && value is T t ? t : default;
 
     internal void Set(object value)
     {

@@ -1,4 +1,4 @@
-// Stand-in for Unity's scene manager: keeps which scene of the build is active; no scene is written.
+// Stand-in for Unity's scene manager: keeps the active build scene; a load destroys all objects.
 namespace UnityEngine.SceneManagement;
 
 public struct Scene
@@ -26,6 +26,7 @@ public static class SceneManager
             return;
         }
         active = index;
+        GameObject.all.ForEach(o => o.SendMessage("OnDestroy"));
         Console.WriteLine($"Loaded scene {index}: {scenes[index]}");
     }
 }
